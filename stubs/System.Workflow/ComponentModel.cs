@@ -15,7 +15,7 @@ namespace System.Workflow.ComponentModel
 
         public string Name { get; set; }
 
-        public CompositeActivity Parent { get; internal set; }
+        internal CompositeActivity Parent { get; set; }
 
         public Guid WorkflowInstanceId
         {
